@@ -1,0 +1,190 @@
+using Newtonsoft.Json;
+using System;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using CredentialManagement;
+using System.IO;
+
+
+namespace OCR_Capture
+{
+    /// <summary>
+    /// Keeps sign-in tokens either RSA-encrypted in the Windows Credential Manager or as JSON in
+    /// CopyCat\tokenInfo.json under the roaming AppData folder.
+    /// </summary>
+    class RsaCredentialManager
+    {
+        private RSACryptoServiceProvider rsa;
+
+        public RsaCredentialManager()
+        {
+            // The parameterless constructor makes a new key pair that nothing here saves, so a
+            // token encrypted by one instance can be decrypted only by that same instance.
+            rsa = new RSACryptoServiceProvider();
+        }
+
+        public void SaveEncryptedTokenToCredentialManager(string credentialName, string token)
+        {
+            // Encrypt the token
+            byte[] encryptedTokenBytes = EncryptData(token);
+            // Base64 turns the cipher bytes into text because the credential password is stored as
+            // a string.
+            string encryptedToken = Convert.ToBase64String(encryptedTokenBytes);
+
+            // Store the encrypted token securely in Windows Credential Manager
+            StoreInWindowsCredentialManager(credentialName, encryptedToken);
+
+        }
+
+        public string RetrieveAndDecryptTokenFromCredentialManager(string credentialName)
+        {
+            // Retrieve the encrypted token securely from Windows Credential Manager
+            string encryptedToken = RetrieveFromWindowsCredentialManager(credentialName);
+
+            // Reverses the Base64 step of SaveEncryptedTokenToCredentialManager and needs the key
+            // of the instance that encrypted it.
+            string decryptedToken = DecryptData(Convert.FromBase64String(encryptedToken));
+            return decryptedToken;
+        }
+
+        public void ModifyEncryptedTokenInCredentialManager(string credentialName, string newToken)
+        {
+            // Delete the existing encrypted token from Windows Credential Manager
+            DeleteCredentialFromWindowsCredentialManager(credentialName);
+            SaveEncryptedTokenToCredentialManager(credentialName, newToken);
+
+        }
+
+        public void DeleteCredentialFromCredentialManager(string credentialName)
+        {
+            // Delete the existing encrypted token from Windows Credential Manager
+            DeleteCredentialFromWindowsCredentialManager(credentialName);
+
+        }
+
+        private byte[] EncryptData(string data)
+        {
+            byte[] bytesToEncrypt = Encoding.UTF8.GetBytes(data);
+            // false selects PKCS#1 v1.5 padding; with the default 1024-bit key the token may be at
+            // most 117 UTF-8 bytes (128 minus 11), and longer input throws CryptographicException.
+            return rsa.Encrypt(bytesToEncrypt, false);
+        }
+        private string DecryptData(byte[] encryptedData)
+        {
+            byte[] decryptedData = rsa.Decrypt(encryptedData, false);
+            return Encoding.UTF8.GetString(decryptedData);
+        }
+
+        public void StoreInWindowsCredentialManager(string credentialName, string password)
+        {
+            //Delete it if already exists
+            DeleteCredentialFromWindowsCredentialManager(credentialName);
+
+            using (var cred = new Credential())
+            {
+                cred.Target = credentialName;
+                cred.Password = password;
+                cred.Type = CredentialType.Generic;
+                // LocalComputer keeps the credential across logons, but only on this machine.
+                cred.PersistanceType = PersistanceType.LocalComputer;
+                cred.Save();
+            }
+        }
+
+        public string RetrieveFromWindowsCredentialManager(string credentialName)
+        {
+
+            using (var cred = new Credential() { Target = credentialName })
+            {
+                if (cred.Load())
+                    return cred.Password;
+            }
+            // An empty string is the not-found signal that
+            // DeleteCredentialFromWindowsCredentialManager tests for.
+            return "";
+        }
+
+        public void DeleteCredentialFromWindowsCredentialManager(string credentialName)
+        {
+            // Check if the credential exists in Windows Credential Manager
+            string existingToken = RetrieveFromWindowsCredentialManager(credentialName);
+            // Delete is attempted only for a credential that loads with a non-empty password.
+            if (existingToken != "")
+            {
+                // Delete the existing token if any
+                using (var cred = new Credential() { Target = credentialName })
+                {
+                        cred.Delete();
+                }
+            }
+
+        }
+        public void DeleteCredentialFromFile()
+        {
+            // Define the file path
+            string folderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "CopyCat");
+            string filePath = Path.Combine(folderPath, "tokenInfo.json");
+            // Only IOException is swallowed; an UnauthorizedAccessException still reaches the
+            // caller.
+            try
+            {
+                if (File.Exists(filePath))
+                {
+                    File.Delete(filePath);
+                }
+            }
+            catch (IOException)
+            {
+                // IO errors while deleting the file are ignored
+            }
+        }
+
+        public void SaveTokenInfoAsFile(TokenInfo tokenInfo)
+        {
+            // Define the file path
+            string folderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "CopyCat");
+            string filePath = Path.Combine(folderPath, "tokenInfo.json");
+
+            // Create the directory if it does not exist
+            if (!Directory.Exists(folderPath))
+            {
+                Directory.CreateDirectory(folderPath);
+            }
+
+            // Serialize the token info to JSON
+            string jsonString = JsonConvert.SerializeObject(tokenInfo);
+
+            // Write the JSON string to the file, overwriting the file each time
+            File.WriteAllText(filePath, jsonString);
+        }
+
+        public TokenInfo LoadTokenInfoFromFile()
+        {
+            // Unlike the other two file methods, this variable holds the full file path, not the
+            // folder.
+            string folderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "CopyCat", "tokenInfo.json");
+            if (File.Exists(folderPath))
+            {
+                string jsonString = File.ReadAllText(folderPath);
+                // Malformed JSON throws; a file holding just null yields null, the same as a
+                // missing file.
+                return JsonConvert.DeserializeObject<TokenInfo>(jsonString);
+            }
+
+            // A missing file gives null, so callers must treat null as no saved tokens.
+            return null;
+        }
+
+    }
+    /// <summary>
+    /// Shape of tokenInfo.json; the property names become the JSON keys.
+    /// </summary>
+    public class TokenInfo
+    {
+        public string AccessToken { get; set; }
+        public string RefreshToken { get; set; }
+        public string Realm { get; set; }
+    }
+
+}
