@@ -181,7 +181,7 @@ namespace OCR_Capture
                             return;
                         }
                     }
-                    else if (response.StatusCode == HttpStatusCode.TooManyRequests)
+                    else if (response.StatusCode == (HttpStatusCode)429)
                     {
                         Loading.Hide();
                         Copy.Enabled = false;
