@@ -119,14 +119,13 @@ namespace OCR_Capture
 
         private void SourceLangM_OnSelectedIndexChanged(object sender, EventArgs e)
         {
-            
+            settings_Data.SourceLanguageName = SourceLangM.SelectedItem.ToString();
+            settings_Data.SourceLanguageCode = languageDropdown.GetLanguageCode(settings_Data.SourceLanguageName);
             // Index 0 holds "Auto Detect", added in setting_form_Load.
             if (SourceLangM.SelectedItem.ToString() == "Auto Detect")
             {
                 settings_Data.SourceLanguageCode = "auto";
             }
-            settings_Data.SourceLanguageName = SourceLangM.SelectedItem.ToString();
-            settings_Data.SourceLanguageCode = languageDropdown.GetLanguageCode(settings_Data.SourceLanguageName);
         }
 
         private void enable_tableExtract_CheckedChanged(object sender, EventArgs e)

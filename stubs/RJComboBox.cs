@@ -91,19 +91,19 @@ namespace CustomControls.RJControls
         }
 
         // The face behind the text and the arrow; the control's own back colour is the border.
-        public override Color BackColor
+        public new Color BackColor
         {
             get { return lblText.BackColor; }
             set { lblText.BackColor = value; btnIcon.BackColor = value; }
         }
 
-        public override Color ForeColor
+        public new Color ForeColor
         {
             get { return lblText.ForeColor; }
             set { lblText.ForeColor = value; }
         }
 
-        public override Font Font
+        public new Font Font
         {
             get { return base.Font; }
             set { base.Font = value; lblText.Font = value; cmbList.Font = value; }
