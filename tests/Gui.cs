@@ -193,7 +193,7 @@ namespace OCR_Capture.Tests
             process = Process.Start(start);
             process.ErrorDataReceived += (s, e) => { };
             process.BeginErrorReadLine();
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < 100 && !process.HasExited; i++)
             {
                 try { new TcpClient("127.0.0.1", Port).Close(); return; }
                 catch (SocketException) { Thread.Sleep(100); }
