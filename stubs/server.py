@@ -72,6 +72,8 @@ def table_from_tsv(tsv):
 
 
 class Handler(BaseHTTPRequestHandler):
+    protocol_version = "HTTP/1.1"  # keep-alive, as the program's HttpClient expects
+
     def reply(self, status, body=None):
         data = json.dumps(body).encode() if body is not None else b""
         self.send_response(status)
