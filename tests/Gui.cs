@@ -195,10 +195,11 @@ namespace OCR_Capture.Tests
             process.BeginErrorReadLine();
             for (int i = 0; i < 100 && !process.HasExited; i++)
             {
-                try { new TcpClient("127.0.0.1", Port).Close(); return; }
-                catch (SocketException) { Thread.Sleep(100); }
+                try { new TcpClient("127.0.0.1", Port).Close(); Thread.Sleep(100); }
+                catch (SocketException) { Thread.Sleep(100); continue; }
+                if (!process.HasExited) return;
             }
-            throw new Exception("the server stand-in did not start");
+            throw new Exception($"the server stand-in did not start on port {Port}");
         }
 
         public void Dispose()
