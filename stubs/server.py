@@ -91,7 +91,7 @@ class Handler(BaseHTTPRequestHandler):
         if len(parts) == 5 and parts[0] == "realms" and parts[2:4] == ["protocol", "openid-connect"]:
             if parts[1] != args.realm:
                 return self.reply(404, {"error": "Realm does not exist"})
-            form = {k: v[0] for k, v in parse_qs(body.decode()).items()}
+            form = {k: v[0] for k, v in parse_qs(body.decode(), keep_blank_values=True).items()}
             with lock:
                 if parts[4] == "token":
                     return self.token(form)
@@ -108,7 +108,7 @@ class Handler(BaseHTTPRequestHandler):
         grant = form.get("grant_type")
         if grant == "password":
             user = form.get("username", "")
-            if not user or users.get(user) != form.get("password"):
+            if user not in users or users[user] != form.get("password"):
                 return self.reply(401, {"error": "invalid_grant", "error_description": "Invalid user credentials"})
             return self.reply(200, issue_tokens(user))
         if grant == "refresh_token":

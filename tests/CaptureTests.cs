@@ -18,9 +18,9 @@ namespace OCR_Capture.Tests
             return new RsaCredentialManager().LoadTokenInfoFromFile();
         }
 
-        private static void LogIn(login form, string password)
+        private static void LogIn(login form, string password, string user = "demo")
         {
-            Gui.Field<TextBox>(form, "userName").Text = "demo";
+            Gui.Field<TextBox>(form, "userName").Text = user;
             Gui.Field<TextBox>(form, "password").Text = password;
             Gui.Click(form, "loginButtonNew");
         }
@@ -43,6 +43,7 @@ namespace OCR_Capture.Tests
                     Gui.Pump();
 
                     Assert.Equal("Invalid user credentials", Gui.ClosingMessageBox(() => LogIn(form, "wrong")));
+                    Assert.Equal("Invalid user credentials", Gui.ClosingMessageBox(() => LogIn(form, "", "nobody")));
                     Assert.True(form.Visible);
                     Assert.Null(SavedTokens());
 
