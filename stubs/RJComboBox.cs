@@ -2,13 +2,11 @@
 // coloured border, its text in a label and its arrow drawn in IconColor, raising
 // OnSelectedIndexChanged when the chosen item changes. Written from what setting_form uses.
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace CustomControls.RJControls
 {
-    [DefaultEvent("OnSelectedIndexChanged")]
     public class RJComboBox : UserControl
     {
         private Color borderColor = Color.MediumSlateBlue;
@@ -127,27 +125,23 @@ namespace CustomControls.RJControls
             set { cmbList.DropDownStyle = value; }
         }
 
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public string Texts
         {
             get { return lblText.Text; }
             set { lblText.Text = value; }
         }
 
-        [Browsable(false)]
         public ComboBox.ObjectCollection Items
         {
             get { return cmbList.Items; }
         }
 
-        [Browsable(false)]
         public int SelectedIndex
         {
             get { return cmbList.SelectedIndex; }
             set { cmbList.SelectedIndex = value; }
         }
 
-        [Browsable(false)]
         public object SelectedItem
         {
             get { return cmbList.SelectedItem; }
