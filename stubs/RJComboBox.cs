@@ -101,12 +101,6 @@ namespace CustomControls.RJControls
             set { lblText.ForeColor = value; }
         }
 
-        public new Font Font
-        {
-            get { return base.Font; }
-            set { base.Font = value; lblText.Font = value; cmbList.Font = value; }
-        }
-
         public Color ListBackColor
         {
             get { return cmbList.BackColor; }
