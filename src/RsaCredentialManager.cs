@@ -19,9 +19,9 @@ namespace OCR_Capture
 
         public RsaCredentialManager()
         {
-            // The parameterless constructor makes a new key pair that nothing here saves, so a
-            // token encrypted by one instance can be decrypted only by that same instance.
-            rsa = new RSACryptoServiceProvider();
+            // The named key container keeps the key pair in the user's key store, so a token
+            // encrypted by one instance or run can be decrypted by any later one.
+            rsa = new RSACryptoServiceProvider(new CspParameters { KeyContainerName = "CopyCat" });
         }
 
         public void SaveEncryptedTokenToCredentialManager(string credentialName, string token)
@@ -42,8 +42,7 @@ namespace OCR_Capture
             // Retrieve the encrypted token securely from Windows Credential Manager
             string encryptedToken = RetrieveFromWindowsCredentialManager(credentialName);
 
-            // Reverses the Base64 step of SaveEncryptedTokenToCredentialManager and needs the key
-            // of the instance that encrypted it.
+            // Reverses the Base64 step of SaveEncryptedTokenToCredentialManager.
             string decryptedToken = DecryptData(Convert.FromBase64String(encryptedToken));
             return decryptedToken;
         }
@@ -66,13 +65,19 @@ namespace OCR_Capture
         private byte[] EncryptData(string data)
         {
             byte[] bytesToEncrypt = Encoding.UTF8.GetBytes(data);
-            // false selects PKCS#1 v1.5 padding; with the default 1024-bit key the token may be at
-            // most 117 UTF-8 bytes (128 minus 11), and longer input throws CryptographicException.
-            return rsa.Encrypt(bytesToEncrypt, false);
+            // false selects PKCS#1 v1.5 padding, which takes at most the key size in bytes less 11
+            // (117 with the default 1024-bit key), so longer tokens are encrypted block by block.
+            int blockSize = rsa.KeySize / 8 - 11;
+            return Enumerable.Range(0, (bytesToEncrypt.Length + blockSize - 1) / blockSize)
+                .SelectMany(i => rsa.Encrypt(bytesToEncrypt.Skip(i * blockSize).Take(blockSize).ToArray(), false)).ToArray();
         }
         private string DecryptData(byte[] encryptedData)
         {
-            byte[] decryptedData = rsa.Decrypt(encryptedData, false);
+            // Each block of cipher text is the key size in bytes long; the empty not-found string
+            // holds no block and so gives back an empty token.
+            int blockSize = rsa.KeySize / 8;
+            byte[] decryptedData = Enumerable.Range(0, encryptedData.Length / blockSize)
+                .SelectMany(i => rsa.Decrypt(encryptedData.Skip(i * blockSize).Take(blockSize).ToArray(), false)).ToArray();
             return Encoding.UTF8.GetString(decryptedData);
         }
 

@@ -28,7 +28,7 @@ namespace OCR_Capture
             this.MouseUp += SelectedArea_MouseUp;
             this.ShowInTaskbar = false;
             //seting the area of the screen 
-            int minHeight = 0;
+            int minHeight = int.MaxValue;
             int totalWidth = 0;
             foreach (Screen screen in Screen.AllScreens)
             {

@@ -58,8 +58,13 @@ namespace OCR_Capture.Tests
             manager.ModifyEncryptedTokenInCredentialManager("CopyCatTest", "token-2");
             Assert.Equal("token-2", manager.RetrieveAndDecryptTokenFromCredentialManager("CopyCatTest"));
 
+            string signedToken = new string('t', 300);
+            manager.ModifyEncryptedTokenInCredentialManager("CopyCatTest", signedToken);
+            Assert.Equal(signedToken, new RsaCredentialManager().RetrieveAndDecryptTokenFromCredentialManager("CopyCatTest"));
+
             manager.DeleteCredentialFromCredentialManager("CopyCatTest");
             Assert.Equal("", manager.RetrieveFromWindowsCredentialManager("CopyCatTest"));
+            Assert.Equal("", manager.RetrieveAndDecryptTokenFromCredentialManager("CopyCatTest"));
         }
     }
 }
