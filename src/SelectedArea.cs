@@ -91,15 +91,15 @@ namespace OCR_Capture
                 IntPtr desktop = g.GetHdc();
                 // Both values are horizontal resolutions, logical and physical; with 1920 and 2880
                 // this returns 96 × 2880 / 1920 = 144, and equal widths return 96.
-                int LogicalScreenHeight = GetDeviceCaps(desktop, DeviceCaps.HORZRES);
-                int PhysicalScreenHeight = GetDeviceCaps(desktop, DeviceCaps.DESKTOPHORZRES);
+                int LogicalScreenWidth = GetDeviceCaps(desktop, DeviceCaps.HORZRES);
+                int PhysicalScreenWidth = GetDeviceCaps(desktop, DeviceCaps.DESKTOPHORZRES);
 
 
                 // The HDC must be released before the Graphics is used again or disposed.
                 g.ReleaseHdc(desktop);
 
                 // Compute DPI from logical pixel width
-                return (int)((96f * PhysicalScreenHeight) / LogicalScreenHeight);
+                return (int)((96f * PhysicalScreenWidth) / LogicalScreenWidth);
             }
         }
         private void SelectedArea_MouseUp(object sender, MouseEventArgs e)
