@@ -39,7 +39,7 @@ namespace OCR_Capture
             this.Size = new Size(totalWidth, minHeight);
         }
 
-        private void Form2_Load(object sender, EventArgs e)
+        private void SelectedArea_Load(object sender, EventArgs e)
         {
 
         }
@@ -198,7 +198,7 @@ namespace OCR_Capture
             this.Text = "CaptureScreen";
             this.TransparencyKey = System.Drawing.Color.Transparent;
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.Load += new System.EventHandler(this.Form2_Load);
+            this.Load += new System.EventHandler(this.SelectedArea_Load);
             this.ResumeLayout(false);
 
         }
