@@ -62,10 +62,9 @@ namespace OCR_Capture
                 boolSelectionStatus = false;
                 UnregisterHotKey(this.Handle, 0);
 
-                // The modifier 2 is the Control bit of KeyModifier. Hotkeys are registered only
-                // when the form opens without a captured selection.
-                RegisterHotKey(this.Handle, 1, 2, 0x51); //CTRL + Q
-                RegisterHotKey(this.Handle, 2, 2, 0x57); //CTRL + W
+                // Hotkeys are registered only when the form opens without a captured selection.
+                RegisterHotKey(this.Handle, 1, (int)KeyModifier.Control, (int)Keys.Q); //CTRL + Q
+                RegisterHotKey(this.Handle, 2, (int)KeyModifier.Control, (int)Keys.W); //CTRL + W
             }
 
             toolTip1.SetToolTip(SelectArea, "Copy Text");
