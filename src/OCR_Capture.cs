@@ -135,7 +135,7 @@ namespace OCR_Capture
                 Loading.Show();
                 Copy.Hide();
 
-                HttpResponseMessage response = new HttpResponseMessage();
+                HttpResponseMessage response;
 
                 try
                 {
