@@ -43,8 +43,7 @@ namespace OCR_Capture
             string encryptedToken = RetrieveFromWindowsCredentialManager(credentialName);
 
             // Reverses the Base64 step of SaveEncryptedTokenToCredentialManager.
-            string decryptedToken = DecryptData(Convert.FromBase64String(encryptedToken));
-            return decryptedToken;
+            return DecryptData(Convert.FromBase64String(encryptedToken));
         }
 
         public void ModifyEncryptedTokenInCredentialManager(string credentialName, string newToken)
@@ -166,12 +165,10 @@ namespace OCR_Capture
 
         public TokenInfo LoadTokenInfoFromFile()
         {
-            // Unlike the other two file methods, this variable holds the full file path, not the
-            // folder.
-            string folderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "CopyCat", "tokenInfo.json");
-            if (File.Exists(folderPath))
+            string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "CopyCat", "tokenInfo.json");
+            if (File.Exists(filePath))
             {
-                string jsonString = File.ReadAllText(folderPath);
+                string jsonString = File.ReadAllText(filePath);
                 // Malformed JSON throws; a file holding just null yields null, the same as a
                 // missing file.
                 return JsonConvert.DeserializeObject<TokenInfo>(jsonString);
