@@ -32,7 +32,7 @@ namespace OCR_Capture.Tests
         }
 
         [Fact]
-        public void J2_login_refuses_a_wrong_password_and_opens_the_toolbar_on_the_right_one()
+        public void Login_refuses_a_wrong_password_and_opens_the_toolbar_on_the_right_one()
         {
             using (new Server())
                 Gui.Sta(() =>
@@ -56,7 +56,7 @@ namespace OCR_Capture.Tests
         }
 
         [Fact]
-        public void J3_overlay_drag_puts_the_words_on_the_clipboard_and_click_or_escape_sends_nothing()
+        public void Overlay_drag_puts_the_words_on_the_clipboard_and_click_or_escape_sends_nothing()
         {
             using (new Server())
                 Gui.Sta(() =>
@@ -92,7 +92,7 @@ namespace OCR_Capture.Tests
         }
 
         [Fact]
-        public void J4_translate_puts_the_text_marked_with_the_saved_target_language()
+        public void Translate_puts_the_text_marked_with_the_saved_target_language()
         {
             using (new Server())
                 Gui.Sta(() =>
@@ -109,7 +109,7 @@ namespace OCR_Capture.Tests
         }
 
         [Fact]
-        public void J5_table_puts_cells_joined_by_tabs_and_rows_by_newlines()
+        public void Table_puts_cells_joined_by_tabs_and_rows_by_newlines()
         {
             using (new Server())
                 Gui.Sta(() =>
@@ -126,7 +126,7 @@ namespace OCR_Capture.Tests
         }
 
         [Fact]
-        public void J6_copy_puts_the_last_result_again_and_an_empty_result_clears_the_clipboard()
+        public void Copy_puts_the_last_result_again_and_an_empty_result_clears_the_clipboard()
         {
             using (new Server())
                 Gui.Sta(() =>
@@ -149,7 +149,7 @@ namespace OCR_Capture.Tests
         }
 
         [Fact]
-        public void J7_hotkeys_open_the_overlay_for_copy_and_for_translate()
+        public void Hotkeys_open_the_overlay_for_copy_and_for_translate()
         {
             Gui.Sta(() =>
             {
@@ -170,7 +170,7 @@ namespace OCR_Capture.Tests
         }
 
         [Fact]
-        public void J9_an_expired_token_is_refreshed_and_a_second_401_or_a_refused_refresh_opens_login()
+        public void An_expired_token_is_refreshed_and_a_second_401_or_a_refused_refresh_opens_login()
         {
             Gui.Sta(() =>
             {
@@ -216,7 +216,7 @@ namespace OCR_Capture.Tests
         }
 
         [Fact]
-        public void J10_quota_failure_and_no_server_each_show_their_message_and_bring_the_buttons_back()
+        public void Quota_failure_and_no_server_each_show_their_message_and_bring_the_buttons_back()
         {
             Gui.Sta(() =>
             {
@@ -245,7 +245,7 @@ namespace OCR_Capture.Tests
         }
 
         [Fact]
-        public void J11_logout_ends_the_session_deletes_the_tokens_and_opens_login()
+        public void Logout_ends_the_session_deletes_the_tokens_and_opens_login()
         {
             using (new Server())
                 Gui.Sta(() =>

@@ -8,7 +8,7 @@ namespace OCR_Capture.Tests
     public class SettingsFormTests
     {
         [Fact]
-        public void J8_settings_form_saves_or_drops_its_edits_and_the_toolbar_follows()
+        public void Settings_form_saves_or_drops_its_edits_and_the_toolbar_follows()
         {
             Gui.Sta(() =>
             {

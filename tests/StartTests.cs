@@ -35,7 +35,7 @@ namespace OCR_Capture.Tests
         }
 
         [Fact]
-        public void J1_start_opens_login_without_token_and_toolbar_with_the_enabled_buttons()
+        public void Start_opens_login_without_token_and_toolbar_with_the_enabled_buttons()
         {
             Gui.Sta(() => Gui.Reset(new Settings_Data { Enable_Translate = true }));
             Assert.Equal("login", RunMain(form => form.GetType().Name));
@@ -48,7 +48,7 @@ namespace OCR_Capture.Tests
         }
 
         [Fact]
-        public void J12_credential_store_saves_reads_replaces_and_deletes_an_encrypted_token()
+        public void Credential_store_saves_reads_replaces_and_deletes_an_encrypted_token()
         {
             var manager = new RsaCredentialManager();
             manager.SaveEncryptedTokenToCredentialManager("CopyCatTest", "token-1");
